@@ -230,5 +230,13 @@ namespace IconEditorAxLib
 		[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
 		[DispId(42)]
 		public virtual extern short FocusInTextEdit();
+		
+		public virtual extern event _DIconEditorAxEvents_SelectedEventHandler Selected;
+		
+		public virtual extern event _DIconEditorAxEvents_HistoryModifiedEventHandler HistoryModified;
+		
+		public virtual extern event _DIconEditorAxEvents_IconModifiedEventHandler IconModified;
+		
+		public virtual extern event _DIconEditorAxEvents_ZoomChangedEventHandler ZoomChanged;
 	}
 }

@@ -205,6 +205,34 @@ namespace IconEditorAxLib
     }
     
     /// <summary>
+    /// The coclass interface: a caller writes new IconEditorAx(), and the compiler creates
+    /// IconEditorAxClass.
+    /// </summary>
+    [System.Runtime.InteropServices.ComImportAttribute()]
+    [System.Runtime.InteropServices.GuidAttribute("0C31A180-4077-3800-AAC8-FCA1C2F9CA2C")]
+    [System.Runtime.InteropServices.CoClassAttribute(typeof(IconEditorAxClass))]
+    public interface IconEditorAx : _DIconEditorAx, _DIconEditorAxEvents_Event
+    {
+    }
+
+    /// <summary>
+    /// The managed events of _DIconEditorAxEvents; the runtime hands a caller's += and -= on the
+    /// coclass to the event provider that this attribute names.
+    /// </summary>
+    [System.Runtime.InteropServices.ComEventInterfaceAttribute(typeof(_DIconEditorAxEvents), typeof(_DIconEditorAxEvents_EventProvider))]
+    [System.Runtime.InteropServices.ComVisibleAttribute(false)]
+    public interface _DIconEditorAxEvents_Event
+    {
+        event _DIconEditorAxEvents_SelectedEventHandler Selected;
+
+        event _DIconEditorAxEvents_HistoryModifiedEventHandler HistoryModified;
+
+        event _DIconEditorAxEvents_IconModifiedEventHandler IconModified;
+
+        event _DIconEditorAxEvents_ZoomChangedEventHandler ZoomChanged;
+    }
+
+    /// <summary>
     /// Hidden from COM, so these delegates exist only for managed subscribers and never appear in
     /// an exported type library.
     /// </summary>

@@ -348,6 +348,45 @@ namespace IconEditorAxLib
         }
 
         /// <summary>
+        /// Runs when the provider is collected without Dispose.
+        /// </summary>
+        ~_DIconEditorAxEvents_EventProvider()
+        {
+            this.Cleanup();
+        }
+
+        /// <summary>
+        /// Unadvises every helper still in the list and releases the connection point; with nothing
+        /// advised it does nothing. The finalizer runs it too, so no exception leaves it.
+        /// </summary>
+        private void Cleanup()
+        {
+            try
+            {
+                Monitor.Enter(this);
+                if (this.m_ConnectionPoint != null)
+                {
+                    int num1 = this.m_aEventSinkHelpers.Count;
+                    for (int num2 = 0; num2 < num1; num2++)
+                    {
+                        _DIconEditorAxEvents_SinkHelper helper1 = (_DIconEditorAxEvents_SinkHelper) this.m_aEventSinkHelpers[num2];
+                        this.m_ConnectionPoint.Unadvise(helper1.m_dwCookie);
+                    }
+                    Marshal.ReleaseComObject(this.m_ConnectionPoint);
+                    this.m_ConnectionPoint = null;
+                    this.m_aEventSinkHelpers = null;
+                }
+            }
+            catch (Exception)
+            {
+            }
+            finally
+            {
+                Monitor.Exit(this);
+            }
+        }
+
+        /// <summary>
         /// Caller must hold the lock; this finds the control's event connection point by its
         /// interface IID and starts a fresh, empty helper list.
         /// </summary>

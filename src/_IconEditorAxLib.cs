@@ -107,16 +107,16 @@ namespace IconEditorAxLib
                     {
                         this.Init();
                     }
-                    _DIconEditorAxEvents_SinkHelper helper1 = new _DIconEditorAxEvents_SinkHelper();
-                    int num1 = 0;
+                    _DIconEditorAxEvents_SinkHelper helper = new _DIconEditorAxEvents_SinkHelper();
+                    int cookie = 0;
                     // Advise runs before the helper is added to the list, so if Advise throws, no
                     // untracked helper is left in the list.
-                    this.m_ConnectionPoint.Advise(helper1, out num1);
-                    helper1.m_dwCookie = num1;
-                    helper1.m_HistoryModifiedDelegate = value;
+                    this.m_ConnectionPoint.Advise(helper, out cookie);
+                    helper.m_dwCookie = cookie;
+                    helper.m_HistoryModifiedDelegate = value;
                     // Adding the same handler twice registers two sinks, so it is invoked twice
                     // per event and needs two removes.
-                    this.m_aEventSinkHelpers.Add(helper1);
+                    this.m_aEventSinkHelpers.Add(helper);
                 }
                 finally
                 {
@@ -133,19 +133,19 @@ namespace IconEditorAxLib
                     {
                         // The count is captured before RemoveAt; the loop stays valid only because
                         // it breaks right after the first match.
-                        int num2 = this.m_aEventSinkHelpers.Count;
-                        for (int num3 = 0; num3 < num2; num3++)
+                        int count = this.m_aEventSinkHelpers.Count;
+                        for (int index = 0; index < count; index++)
                         {
-                            _DIconEditorAxEvents_SinkHelper helper1 = (_DIconEditorAxEvents_SinkHelper) this.m_aEventSinkHelpers[num3];
+                            _DIconEditorAxEvents_SinkHelper helper = (_DIconEditorAxEvents_SinkHelper) this.m_aEventSinkHelpers[index];
                             // Only the first matching helper is removed, so a handler added twice
                             // needs a remove for each add.
-                            if ((helper1.m_HistoryModifiedDelegate != null) && helper1.m_HistoryModifiedDelegate.Equals(value))
+                            if ((helper.m_HistoryModifiedDelegate != null) && helper.m_HistoryModifiedDelegate.Equals(value))
                             {
-                                this.m_aEventSinkHelpers.RemoveAt(num3);
-                                this.m_ConnectionPoint.Unadvise(helper1.m_dwCookie);
-                                // num2 is the count before removal, so this branch runs when the
+                                this.m_aEventSinkHelpers.RemoveAt(index);
+                                this.m_ConnectionPoint.Unadvise(helper.m_dwCookie);
+                                // count is the list size before removal, so this branch runs when the
                                 // list has just become empty and tears down the connection point.
-                                if (num2 <= 1)
+                                if (count <= 1)
                                 {
                                     Marshal.ReleaseComObject(this.m_ConnectionPoint);
                                     this.m_ConnectionPoint = null;
@@ -177,12 +177,12 @@ namespace IconEditorAxLib
                     {
                         this.Init();
                     }
-                    _DIconEditorAxEvents_SinkHelper helper1 = new _DIconEditorAxEvents_SinkHelper();
-                    int num1 = 0;
-                    this.m_ConnectionPoint.Advise(helper1, out num1);
-                    helper1.m_dwCookie = num1;
-                    helper1.m_IconModifiedDelegate = value;
-                    this.m_aEventSinkHelpers.Add(helper1);
+                    _DIconEditorAxEvents_SinkHelper helper = new _DIconEditorAxEvents_SinkHelper();
+                    int cookie = 0;
+                    this.m_ConnectionPoint.Advise(helper, out cookie);
+                    helper.m_dwCookie = cookie;
+                    helper.m_IconModifiedDelegate = value;
+                    this.m_aEventSinkHelpers.Add(helper);
                 }
                 finally
                 {
@@ -196,15 +196,15 @@ namespace IconEditorAxLib
                     Monitor.Enter(this);
                     if (this.m_aEventSinkHelpers != null)
                     {
-                        int num2 = this.m_aEventSinkHelpers.Count;
-                        for (int num3 = 0; num3 < num2; num3++)
+                        int count = this.m_aEventSinkHelpers.Count;
+                        for (int index = 0; index < count; index++)
                         {
-                            _DIconEditorAxEvents_SinkHelper helper1 = (_DIconEditorAxEvents_SinkHelper) this.m_aEventSinkHelpers[num3];
-                            if ((helper1.m_IconModifiedDelegate != null) && helper1.m_IconModifiedDelegate.Equals(value))
+                            _DIconEditorAxEvents_SinkHelper helper = (_DIconEditorAxEvents_SinkHelper) this.m_aEventSinkHelpers[index];
+                            if ((helper.m_IconModifiedDelegate != null) && helper.m_IconModifiedDelegate.Equals(value))
                             {
-                                this.m_aEventSinkHelpers.RemoveAt(num3);
-                                this.m_ConnectionPoint.Unadvise(helper1.m_dwCookie);
-                                if (num2 <= 1)
+                                this.m_aEventSinkHelpers.RemoveAt(index);
+                                this.m_ConnectionPoint.Unadvise(helper.m_dwCookie);
+                                if (count <= 1)
                                 {
                                     Marshal.ReleaseComObject(this.m_ConnectionPoint);
                                     this.m_ConnectionPoint = null;
@@ -236,12 +236,12 @@ namespace IconEditorAxLib
                     {
                         this.Init();
                     }
-                    _DIconEditorAxEvents_SinkHelper helper1 = new _DIconEditorAxEvents_SinkHelper();
-                    int num1 = 0;
-                    this.m_ConnectionPoint.Advise(helper1, out num1);
-                    helper1.m_dwCookie = num1;
-                    helper1.m_SelectedDelegate = value;
-                    this.m_aEventSinkHelpers.Add(helper1);
+                    _DIconEditorAxEvents_SinkHelper helper = new _DIconEditorAxEvents_SinkHelper();
+                    int cookie = 0;
+                    this.m_ConnectionPoint.Advise(helper, out cookie);
+                    helper.m_dwCookie = cookie;
+                    helper.m_SelectedDelegate = value;
+                    this.m_aEventSinkHelpers.Add(helper);
                 }
                 finally
                 {
@@ -255,15 +255,15 @@ namespace IconEditorAxLib
                     Monitor.Enter(this);
                     if (this.m_aEventSinkHelpers != null)
                     {
-                        int num2 = this.m_aEventSinkHelpers.Count;
-                        for (int num3 = 0; num3 < num2; num3++)
+                        int count = this.m_aEventSinkHelpers.Count;
+                        for (int index = 0; index < count; index++)
                         {
-                            _DIconEditorAxEvents_SinkHelper helper1 = (_DIconEditorAxEvents_SinkHelper) this.m_aEventSinkHelpers[num3];
-                            if ((helper1.m_SelectedDelegate != null) && helper1.m_SelectedDelegate.Equals(value))
+                            _DIconEditorAxEvents_SinkHelper helper = (_DIconEditorAxEvents_SinkHelper) this.m_aEventSinkHelpers[index];
+                            if ((helper.m_SelectedDelegate != null) && helper.m_SelectedDelegate.Equals(value))
                             {
-                                this.m_aEventSinkHelpers.RemoveAt(num3);
-                                this.m_ConnectionPoint.Unadvise(helper1.m_dwCookie);
-                                if (num2 <= 1)
+                                this.m_aEventSinkHelpers.RemoveAt(index);
+                                this.m_ConnectionPoint.Unadvise(helper.m_dwCookie);
+                                if (count <= 1)
                                 {
                                     Marshal.ReleaseComObject(this.m_ConnectionPoint);
                                     this.m_ConnectionPoint = null;
@@ -295,12 +295,12 @@ namespace IconEditorAxLib
                     {
                         this.Init();
                     }
-                    _DIconEditorAxEvents_SinkHelper helper1 = new _DIconEditorAxEvents_SinkHelper();
-                    int num1 = 0;
-                    this.m_ConnectionPoint.Advise(helper1, out num1);
-                    helper1.m_dwCookie = num1;
-                    helper1.m_ZoomChangedDelegate = value;
-                    this.m_aEventSinkHelpers.Add(helper1);
+                    _DIconEditorAxEvents_SinkHelper helper = new _DIconEditorAxEvents_SinkHelper();
+                    int cookie = 0;
+                    this.m_ConnectionPoint.Advise(helper, out cookie);
+                    helper.m_dwCookie = cookie;
+                    helper.m_ZoomChangedDelegate = value;
+                    this.m_aEventSinkHelpers.Add(helper);
                 }
                 finally
                 {
@@ -314,15 +314,15 @@ namespace IconEditorAxLib
                     Monitor.Enter(this);
                     if (this.m_aEventSinkHelpers != null)
                     {
-                        int num2 = this.m_aEventSinkHelpers.Count;
-                        for (int num3 = 0; num3 < num2; num3++)
+                        int count = this.m_aEventSinkHelpers.Count;
+                        for (int index = 0; index < count; index++)
                         {
-                            _DIconEditorAxEvents_SinkHelper helper1 = (_DIconEditorAxEvents_SinkHelper) this.m_aEventSinkHelpers[num3];
-                            if ((helper1.m_ZoomChangedDelegate != null) && helper1.m_ZoomChangedDelegate.Equals(value))
+                            _DIconEditorAxEvents_SinkHelper helper = (_DIconEditorAxEvents_SinkHelper) this.m_aEventSinkHelpers[index];
+                            if ((helper.m_ZoomChangedDelegate != null) && helper.m_ZoomChangedDelegate.Equals(value))
                             {
-                                this.m_aEventSinkHelpers.RemoveAt(num3);
-                                this.m_ConnectionPoint.Unadvise(helper1.m_dwCookie);
-                                if (num2 <= 1)
+                                this.m_aEventSinkHelpers.RemoveAt(index);
+                                this.m_ConnectionPoint.Unadvise(helper.m_dwCookie);
+                                if (count <= 1)
                                 {
                                     Marshal.ReleaseComObject(this.m_ConnectionPoint);
                                     this.m_ConnectionPoint = null;
@@ -366,11 +366,11 @@ namespace IconEditorAxLib
                 Monitor.Enter(this);
                 if (this.m_ConnectionPoint != null)
                 {
-                    int num1 = this.m_aEventSinkHelpers.Count;
-                    for (int num2 = 0; num2 < num1; num2++)
+                    int count = this.m_aEventSinkHelpers.Count;
+                    for (int index = 0; index < count; index++)
                     {
-                        _DIconEditorAxEvents_SinkHelper helper1 = (_DIconEditorAxEvents_SinkHelper) this.m_aEventSinkHelpers[num2];
-                        this.m_ConnectionPoint.Unadvise(helper1.m_dwCookie);
+                        _DIconEditorAxEvents_SinkHelper helper = (_DIconEditorAxEvents_SinkHelper) this.m_aEventSinkHelpers[index];
+                        this.m_ConnectionPoint.Unadvise(helper.m_dwCookie);
                     }
                     Marshal.ReleaseComObject(this.m_ConnectionPoint);
                     this.m_ConnectionPoint = null;

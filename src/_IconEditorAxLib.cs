@@ -34,38 +34,38 @@ namespace IconEditorAxLib
         /// Called by the control; without a handler the notification is dropped rather than
         /// throwing back into native code.
         /// </summary>
-        public void HistoryModified(short a)
+        public void HistoryModified(short ObjectId)
         {
             if (this.m_HistoryModifiedDelegate != null)
             {
-                this.m_HistoryModifiedDelegate(a);
+                this.m_HistoryModifiedDelegate(ObjectId);
             }
         }
 
-        public void IconModified(short a)
+        public void IconModified(short ObjectId)
         {
             if (this.m_IconModifiedDelegate != null)
             {
-                this.m_IconModifiedDelegate(a);
+                this.m_IconModifiedDelegate(ObjectId);
             }
         }
 
-        public void Selected(short a)
+        public void Selected(short ObjectId)
         {
             if (this.m_SelectedDelegate != null)
             {
-                this.m_SelectedDelegate(a);
+                this.m_SelectedDelegate(ObjectId);
             }
         }
 
         /// <summary>
         /// Both zoom values are forwarded unchanged in the order the control supplies them.
         /// </summary>
-        public void ZoomChanged(float a, float b)
+        public void ZoomChanged(float oldScale, float newScale)
         {
             if (this.m_ZoomChangedDelegate != null)
             {
-                this.m_ZoomChangedDelegate(a, b);
+                this.m_ZoomChangedDelegate(oldScale, newScale);
             }
         }
     }

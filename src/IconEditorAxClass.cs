@@ -3,8 +3,6 @@ using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 namespace IconEditorAxLib
 {
-	using System.Runtime.InteropServices;
-	
 	
 	/// <summary>
 	/// COM coclass for the icon editor control; every member is an extern call forwarded through
@@ -12,7 +10,7 @@ namespace IconEditorAxLib
 	/// control's type library exactly or calls will reach the wrong member or corrupt arguments.
 	/// </summary>
 	[ComImport]
-	[TypeLibType(((short)(System.Runtime.InteropServices.TypeLibTypeFlags.FCanCreate)))]
+	[TypeLibType(TypeLibTypeFlags.FCanCreate)]
 	[ClassInterface(ClassInterfaceType.None)]
 	[ComSourceInterfaces("IconEditorAxLib._DIconEditorAxEvents\0\0")]
 	[Guid("18E79E30-C8F1-3800-A8E5-AD54EEF65699")]
